@@ -1,0 +1,20 @@
+using GoogleMobileAds.Api;
+
+namespace GoogleMobileAds.Common
+{
+    /// <summary>
+    /// Platform-side banner operations; a view must be created before load, show or hide.
+    /// </summary>
+    internal interface IGoogleMobileAdsBannerClient
+    {
+        void CreateBannerView(string adUnitId, AdSize adSize, AdPosition position);
+
+        void LoadAd(AdRequest request);
+
+        void ShowBannerView();
+
+        void HideBannerView();
+
+        void DestroyBannerView();
+    }
+}
