@@ -60,11 +60,11 @@ public class bullet_fire : MonoBehaviour {
         switch(option)
         {
             case 1:
-                transform.Translate(Vector3.up * Time.deltaTime * 4.0f); 
+                transform.Translate(Vector3.up * Time.deltaTime * 4.0f, Space.World); 
                 break;
 
             case 2:
-                 transform.Translate(Vector3.down * Time.deltaTime * 4.0f);
+                 transform.Translate(Vector3.down * Time.deltaTime * 4.0f, Space.World);
                 break;
 
             case 3:
@@ -72,7 +72,7 @@ public class bullet_fire : MonoBehaviour {
                 break;
 
             case 4:
-                 transform.Translate(Vector3.left * Time.deltaTime * 4.0f);
+                 transform.Translate(Vector3.left * Time.deltaTime * 4.0f, Space.World);
                 break;
 
             default:
