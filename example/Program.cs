@@ -35,8 +35,7 @@ public static class Program {
 					Console.WriteLine ("no object named " + string.Join (" ", words [..^1]));
 					continue;
 				}
-				target.SendMessage (words [^1], value);
-				Engine.Step ();
+				Engine.Step (() => target.SendMessage (words [^1], value));
 			} else {
 				Console.WriteLine ("unknown command: " + line);
 			}

@@ -102,7 +102,8 @@ public static class Scenes {
 		var exit = Make ("Confm_exit", tag: "exit_menu");
 		exit.AddComponent<Cnf_Exit> ();
 		//camera, hero and HUD
-		var camera = Make ("Main Camera", -3.4f, 3.4f, "MainCamera");
+		var camera = Make ("Main Camera", tag: "MainCamera");
+		camera.transform.position = new Vector3 (-3.4f, 3.4f, -10);
 		camera.AddComponent<CameraFollow> ();
 		camera.AddComponent<GoogleMobileAdsDemoScript> ();
 		camera.AddComponent<AudioSource> ();

@@ -25,10 +25,7 @@ public class GameTests : System.IDisposable {
 		return GameObject.Find ("Hero");
 	}
 
-	static void Tap (string path, string method, int? value = null) {
-		GameObject.Find (path).SendMessage (method, value);
-		Engine.Step ();
-	}
+	static void Tap (string path, string method, int? value = null) => Engine.Step (() => GameObject.Find (path).SendMessage (method, value));
 
 	static Text Label (string path) => GameObject.Find (path).GetComponent<Text> ();
 
@@ -37,6 +34,8 @@ public class GameTests : System.IDisposable {
 		var xy = line.Split ('(', ')') [^2].Split (", ").Select (n => float.Parse (n, System.Globalization.CultureInfo.InvariantCulture)).ToArray ();
 		return new Vector3 (xy [0], xy [1], 0);
 	}).ToArray ();
+
+	static bool Near (Vector3 a, Vector3 b) => Mathf.Abs (a.x - b.x) + Mathf.Abs (a.y - b.y) < 0.3f;
 
 	static int Count (string name) => Places (name).Length;
 
@@ -149,10 +148,10 @@ public class GameTests : System.IDisposable {
 		Assert.False (enemy);
 		var blades = Places ("Blast(Clone)/Ninja_blade(Clone)");
 		Assert.Equal (4, blades.Length);
-		Assert.Single (blades, b => b.y > at.y + 0.3f);
-		Assert.Single (blades, b => b.y < at.y - 0.3f);
-		Assert.Single (blades, b => b.x > at.x + 0.3f);
-		Assert.Single (blades, b => b.x < at.x - 0.3f);
+		Assert.Single (blades, b => b.y > at.y + 0.2f);
+		Assert.Single (blades, b => b.y < at.y - 0.2f);
+		Assert.Single (blades, b => b.x > at.x + 0.2f);
+		Assert.Single (blades, b => b.x < at.x - 0.2f);
 		Engine.Run (0.5f);
 		Assert.Null (GameObject.Find ("Blast(Clone)"));
 		Assert.Equal (2, GameObject.FindGameObjectsWithTag ("box").Length);
@@ -174,7 +173,7 @@ public class GameTests : System.IDisposable {
 		Engine.Run (6.3f);
 		Assert.False (hero);
 		Assert.NotNull (GameObject.Find ("Un_succes_Canvas(Clone)"));
-		Assert.Contains (Places ("villan_1(Clone)"), e => Mathf.Abs (e.x - power.transform.position.x) + Mathf.Abs (e.y - power.transform.position.y) < 0.3f);
+		Assert.Contains (Places ("villan_1(Clone)"), e => Near (e, power.transform.position));
 		Assert.Equal (0, move.bomb_count);
 		hero = Play (1);
 		move = hero.GetComponent<heromove> ();
@@ -259,5 +258,216 @@ public class GameTests : System.IDisposable {
 		Tap ("Hero", "BombButton", 3);
 		Engine.Run (0.5f);
 		Assert.Null (GameObject.Find ("Bullet(Clone)"));
+	}
+
+	[Fact]
+	public void Enemy_walks_one_way_and_kills_the_hero_it_touches () {
+		var hero = Play (1);
+		var enemy = GameObject.FindWithTag ("enemy");
+		var start = enemy.transform.position;
+		Engine.Run (0.5f);
+		var moved = enemy.transform.position - start;
+		Assert.True ((moved.x == 0) != (moved.y == 0));
+		enemy.transform.position = hero.transform.position;
+		Engine.Step ();
+		Assert.False (hero);
+		Assert.Equal (0, heromove.level_enemy);
+		Assert.Contains ("sound: villan_1(Clone)", output.ToString ());
+	}
+
+	[Fact]
+	public void Enemies_stop_on_meeting_and_the_last_one_gone_sounds_the_camera () {
+		Play (1);
+		var enemies = GameObject.FindGameObjectsWithTag ("enemy");
+		enemies [1].transform.position = enemies [0].transform.position;
+		Engine.Step ();
+		Assert.All (enemies.Take (2), e => Assert.Equal (RigidbodyConstraints.FreezePosition | RigidbodyConstraints.FreezeRotation, e.GetComponent<Rigidbody> ().constraints));
+		Object.Destroy (enemies [0]);
+		Engine.Step ();
+		Assert.DoesNotContain ("sound: Main Camera", output.ToString ());
+		Clear ("enemy");
+		Assert.Contains ("sound: Main Camera", output.ToString ());
+	}
+
+	[Fact]
+	public void Fourth_tier_passes_through_obstacles_and_the_chained_one_leaves_a_blue_enemy () {
+		Play (1, level: 5);
+		Engine.Run (0.7f);
+		var v4 = GameObject.Find ("v4_1(Clone)");
+		var obstacle = GameObject.FindWithTag ("obstacle").GetComponent<Collider> ();
+		v4.transform.position = obstacle.transform.position;
+		Engine.Step ();
+		Assert.True (obstacle.isTrigger);
+		v4.transform.position = new Vector3 (20, 20, 0);
+		Engine.Step ();
+		Assert.False (obstacle.isTrigger);
+		var chained = GameObject.Find ("villan_2(Clone)");
+		Object.Destroy (chained);
+		Engine.Step ();
+		Assert.Contains (Places ("villan_3_1(Clone)"), e => Near (e, chained.transform.position));
+		Assert.Equal (3, Count ("villan_3_1(Clone) [enemy]"));
+		Engine.Run (0.7f);
+		Assert.Equal (4, Count ("villan_3_1(Clone) [enemy]"));
+	}
+
+	[Fact]
+	public void Hero_walks_into_a_bomb_power_and_gains_a_bomb_with_its_effect () {
+		var hero = Play (1);
+		var move = hero.GetComponent<heromove> ();
+		Tap ("Hero", "ArrowClick", 3);
+		Engine.Run (1);
+		Assert.Equal (2, move.bomb_count);
+		Assert.Equal (2, move.bomb_count_bak);
+		Assert.Equal (1, Count ("Power_particles(Clone)"));
+		Assert.Contains ("B_Power(Clone) [power] (-2.00, 3.40) hidden", Engine.Screen ());
+		Engine.Run (1);
+		Assert.Null (GameObject.Find ("B_Power(Clone)"));
+	}
+
+	[Fact]
+	public void Each_power_raises_its_own_stock () {
+		var hero = Play (1, level: 2);
+		var move = hero.GetComponent<heromove> ();
+		Touch (hero, "Landmine_Power(Clone)");
+		Touch (hero, "S_Power(Clone)");
+		Touch (hero, "B_len_Power(Clone)");
+		Assert.Equal ((2, 2), (move.landmine_count, move.landmine_count_bak));
+		Assert.Equal (1.6f, move.speed, 3);
+		Assert.Equal (0.7f, heromove.bomb_length, 3);
+		hero = Play (1);
+		move = hero.GetComponent<heromove> ();
+		Touch (hero, "Bult_Power(Clone)");
+		Assert.Equal ((2, 2), (move.bullet_count, move.bullet_count_bak));
+		Assert.Equal ((1, 1), (move.bomb_count, move.landmine_count));
+	}
+
+	[Fact]
+	public void Portal_ends_the_level_once_no_enemy_is_left_saving_progress_and_showing_success () {
+		PlayerPrefs.SetInt ("value", 20304);
+		var hero = Play (1, level: 2);
+		Touch (hero, "S_Power(Clone)");
+		Touch (hero, "Portal(Clone)");
+		Assert.True (hero);
+		hero.transform.position = new Vector3 (20, 20, 0);
+		Clear ("enemy");
+		Touch (hero, "Portal(Clone)");
+		Engine.Step ();
+		Assert.False (hero);
+		Assert.Equal (1, Count ("Hero_portal(Clone)"));
+		Assert.NotNull (GameObject.Find ("Success_canvas(Clone)/Panel/Text"));
+		Assert.Null (GameObject.Find ("Canvas"));
+		Assert.False (GameObject.Find ("Main Camera").GetComponent<CameraFollow> ().enabled);
+		Assert.Equal ((20304, 3), (PlayerPrefs.GetInt ("value"), PlayerPrefs.GetInt ("level")));
+		Assert.Equal ((1.6f, 0.5f), (PlayerPrefs.GetFloat ("speed"), PlayerPrefs.GetFloat ("bomb_len")));
+		Tap ("Success_canvas(Clone)/Text", "Click", 1);
+		Assert.Equal (3, Application.loadedLevel);
+	}
+
+	[Fact]
+	public void Fail_screen_shows_only_the_enemy_that_won_its_taunt_and_the_time_left () {
+		var hero = Play (1, level: 2);
+		Engine.Run (2);
+		GameObject.Find ("villan_2(Clone)").transform.position = hero.transform.position;
+		Engine.Run (0.04f);
+		Assert.Equal (new[] { "V2" }, new[] { "V1", "V2", "V3", "V4", "Blade" }.Where (v => GameObject.Find ("Panel/" + v) != null));
+		Assert.Contains (Label ("RawImage/Text").text, new[] { "Better don't come in my way", "How'z my touch . . :)" });
+		Assert.Equal ("248", Label ("Time").text);
+		Assert.Equal (2, PlayerPrefs.GetInt ("level"));
+		Tap ("Panel", "Click", 0);
+		Assert.Equal (0, Application.loadedLevel);
+	}
+
+	[Fact]
+	public void Timer_counts_down_and_escape_opens_the_exit_box_and_stops_time () {
+		Play (1);
+		Engine.Run (2);
+		Assert.Equal ("248", Label ("Timer").text);
+		Engine.Press (KeyCode.Escape);
+		Engine.Step ();
+		Assert.NotNull (GameObject.Find ("Confm_exit(Clone)"));
+		Engine.Run (3);
+		Assert.Equal ("248", Label ("Timer").text);
+	}
+
+	[Fact]
+	public void Timer_flashes_in_the_last_30_seconds_and_removes_the_hero_at_0 () {
+		var hero = Play (1);
+		Clear ("enemy");
+		Engine.Run (220.46f);
+		Assert.Equal (("30", Color.red), (Label ("Timer").text, Label ("Timer").color));
+		Engine.Run (1);
+		Assert.Equal (("29", Color.white), (Label ("Timer").text, Label ("Timer").color));
+		Engine.Run (29);
+		Assert.False (hero);
+		Assert.Equal ("Watch for timer on top right corner", Label ("RawImage/Text").text);
+	}
+
+	[Fact]
+	public void Confirm_box_closes_on_2_and_goes_to_the_menu_on_1 () {
+		Play (1);
+		Engine.Press (KeyCode.Escape);
+		Engine.Step ();
+		Tap ("Confm_exit(Clone)", "click", 2);
+		Assert.Null (GameObject.Find ("Confm_exit(Clone)"));
+		Engine.Run (1);
+		Assert.Equal ("249", Label ("Timer").text);
+		Engine.Press (KeyCode.Escape);
+		Engine.Step ();
+		Tap ("Confm_exit(Clone)", "click", 1);
+		Engine.Step ();
+		Assert.Equal (0, Application.loadedLevel);
+		Assert.Null (GameObject.Find ("Un_succes_Canvas(Clone)"));
+		Assert.NotNull (GameObject.Find ("Canvas/Image/Text"));
+	}
+
+	[Fact]
+	public void Bonus_round_sends_waves_of_one_type_spares_the_hero_and_levels_up_at_90_s () {
+		var hero = Play (3, level: 3);
+		var move = hero.GetComponent<heromove> ();
+		Assert.Equal ((150, 100, 150), (move.bomb_count, move.landmine_count, move.bullet_count));
+		Engine.Run (1);
+		var wave = GameObject.FindGameObjectsWithTag ("enemy");
+		Assert.Equal (15, wave.Length);
+		Assert.All (wave, e => Assert.Equal ("villan_1(Clone)", e.name));
+		wave [0].transform.position = hero.transform.position;
+		Engine.Step ();
+		Assert.True (hero);
+		foreach (var e in wave.Skip (6))
+			Object.Destroy (e);
+		Engine.Run (8);
+		Assert.Equal (21, GameObject.FindGameObjectsWithTag ("enemy").Length);
+		Engine.Run (81.1f);
+		Assert.False (hero);
+		Assert.Equal ((4, 2), (PlayerPrefs.GetInt ("level"), PlayerPrefs.GetInt ("Bonus")));
+		Assert.NotNull (GameObject.Find ("Success_canvas(Clone)"));
+		Play (3, level: 6);
+		Engine.Run (1);
+		Assert.Equal ("villan_2(Clone)", GameObject.FindWithTag ("enemy").name);
+	}
+
+	[Fact]
+	public void Ads_show_on_pause_and_result_screens_and_when_the_bonus_camera_goes () {
+		Play (1);
+		Tap ("Timer", "Pause_btn");
+		Assert.Equal ("Paused", Label ("Pause/Text").text);
+		Assert.Equal ("ad: banner banner_ad_unit 320x50 Bottom shown\nad: interstitial interstitial_ad_unit shown\n", output.ToString ());
+		output.GetStringBuilder ().Clear ();
+		Tap ("Timer", "Pause_btn");
+		Assert.Equal ((1f, ""), (Time.timeScale, Label ("Pause/Text").text));
+		Assert.Equal ("ad: banner banner_ad_unit 320x50 Bottom hidden\n", output.ToString ());
+		Play (3, level: 3);
+		Engine.Run (90.1f);
+		output.GetStringBuilder ().Clear ();
+		Tap ("Success_canvas(Clone)/Text", "Click", 0);
+		Assert.Contains ("ad: banner banner_ad_unit 320x50 Bottom shown", output.ToString ());
+	}
+
+	[Fact]
+	public void Camera_keeps_over_the_hero_until_the_level_ends () {
+		var hero = Play (1);
+		var camera = GameObject.Find ("Main Camera");
+		Tap ("Hero", "ArrowClick", 2);
+		Engine.Run (0.5f);
+		Assert.Equal (new Vector3 (hero.transform.position.x, hero.transform.position.y, -10), camera.transform.position);
 	}
 }

@@ -12,7 +12,7 @@ namespace UnityEngine
 		public const float step = 0.02f;
 		internal static List<GameObject> scene = new List<GameObject> ();
 		internal static List<Object> doomed = new List<Object> ();
-		internal static List<(Object obj, float at)> timed = new List<(Object, float)> ();
+		internal static List<(Object obj, double at)> timed = new List<(Object, double)> ();
 		internal static List<Invocation> invokes = new List<Invocation> ();
 		static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)> ();
 		internal static int? levelToLoad;
@@ -26,7 +26,7 @@ namespace UnityEngine
 		{
 			public MonoBehaviour target;
 			public string method;
-			public float at, repeat;
+			public double at, repeat;
 		}
 
 		internal static IEnumerable<GameObject> Live () => scene.Where (go => !go.destroyed && go.activeInHierarchy);
@@ -61,7 +61,8 @@ namespace UnityEngine
 				Step ();
 		}
 
-		public static void Step ()
+		// One step of the game; a tap on the screen, when given, comes after the scripts' Start.
+		public static void Step (Action tap = null)
 		{
 			var live = Live ().ToList ();
 			var scripts = live.SelectMany (go => go.components.OfType<MonoBehaviour> ()).ToList ();
@@ -69,6 +70,7 @@ namespace UnityEngine
 				mb.started = true;
 				Call (mb, "Start", null);
 			}
+			tap?.Invoke ();
 			if (Time.timeScale > 0) {
 				foreach (var mb in scripts.Where (mb => mb.started && mb.enabled))
 					Call (mb, "FixedUpdate", null);

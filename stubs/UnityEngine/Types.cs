@@ -143,12 +143,12 @@ namespace UnityEngine
 
 	public static class Time
 	{
-		internal static float time, levelStart;
+		internal static double time, levelStart;
 		public static float timeScale = 1;
 
 		public static float deltaTime => Engine.step * timeScale;
 
-		public static float timeSinceLevelLoad => time - levelStart;
+		public static float timeSinceLevelLoad => (float)(time - levelStart);
 	}
 
 	public static class Input
