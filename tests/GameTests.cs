@@ -372,6 +372,7 @@ public class GameTests : System.IDisposable {
 		Assert.Equal (new[] { "V2" }, new[] { "V1", "V2", "V3", "V4", "Blade" }.Where (v => GameObject.Find ("Panel/" + v) != null));
 		Assert.Contains (Label ("RawImage/Text").text, new[] { "Better don't come in my way", "How'z my touch . . :)" });
 		Assert.Equal ("248", Label ("Time").text);
+		Assert.Contains ("ad: interstitial interstitial_ad_unit shown", output.ToString ());
 		Assert.Equal (2, PlayerPrefs.GetInt ("level"));
 		Tap ("Panel", "Click", 0);
 		Assert.Equal (0, Application.loadedLevel);

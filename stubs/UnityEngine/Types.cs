@@ -56,13 +56,13 @@ namespace UnityEngine
 
 	public enum FontStyle { Normal, Bold }
 
-	public enum KeyCode { None, Escape }
+	public enum KeyCode { Escape }
 
 	[Flags]
 	public enum RigidbodyConstraints
 	{
-		None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8, FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64,
-		FreezePosition = 14, FreezeRotation = 112, FreezeAll = 126
+		FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8, FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64,
+		FreezePosition = 14, FreezeRotation = 112
 	}
 
 	public class Font : Object
