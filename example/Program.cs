@@ -30,9 +30,10 @@ public static class Program {
 					value = number;
 					words = words [..^1];
 				}
-				var target = GameObject.Find (string.Join (" ", words [..^1]));
+				var name = string.Join (" ", words [..^1]);
+				var target = GameObject.Find (name);
 				if (target == null) {
-					Console.WriteLine ("no object named " + string.Join (" ", words [..^1]));
+					Console.WriteLine ("no object named " + name);
 					continue;
 				}
 				Engine.Step (() => target.SendMessage (words [^1], value));

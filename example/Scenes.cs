@@ -96,7 +96,7 @@ public static class Scenes {
 		var fail = Make ("Panel", parent: Make ("Un_succes_Canvas"));
 		fail.AddComponent<MainMenu> ();
 		foreach (var v in new[] { "V1", "V2", "V3", "V4", "Blade" })
-			Make (v, parent: fail).AddComponent<Image> ().sprite = Art (v) [0];
+			Make (v, parent: fail).AddComponent<Image> ().sprite = new Sprite { name = v };
 		Label ("Text", "", Make ("RawImage", parent: fail));
 		Label ("Time", "", fail);
 		var exit = Make ("Confm_exit", tag: "exit_menu");
