@@ -4,7 +4,7 @@ using UnityEngine;
 /// Keeps the camera over the hero, moving its x and y with the hero's and keeping its own z.
 /// </summary>
 public class CameraFollow : MonoBehaviour {
-	//the hero, looked up once: it is retagged after its first bomb
+	//the hero, looked up once
 	private Transform hero;
 
 	void Start () {

@@ -87,6 +87,10 @@ public class Enemy_move : MonoBehaviour
 			if (IsInvoking ("LaunchProjectile")) {
 				CancelInvoke ("LaunchProjectile");
 			}
+			//cancel the pending direction chain so that only one runs
+			CancelInvoke ("Change_direction");
+			CancelInvoke ("Reset_force");
+			CancelInvoke ("Call_again");
 			//invoke the change direction method after some random time
 			Invoke ("Change_direction", Random.Range (0.4f, 2.0f));
 		}
@@ -121,7 +125,11 @@ public class Enemy_move : MonoBehaviour
 					rigidbody.constraints = RigidbodyConstraints.FreezePositionY | RigidbodyConstraints.FreezePositionZ | RigidbodyConstraints.FreezeRotation;
 					constantForce.force = Vector3.left * 0.6f;
 				}
-				//forcing time upto 1 second then invoking force reset method
+				//forcing time upto 1 second then invoking force reset method, in place of any pending chain
+				CancelInvoke ("LaunchProjectile");
+				CancelInvoke ("Change_direction");
+				CancelInvoke ("Reset_force");
+				CancelInvoke ("Call_again");
 				Invoke ("Reset_force", 1f);
 			}
 		}

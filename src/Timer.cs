@@ -22,7 +22,7 @@ public class Timer : MonoBehaviour {
 	}
 	
 	// Update is called once per frame
-	void FixedUpdate () {   
+	void Update () {   
 
         // Counts down whole seconds since the level loaded, e.g. a starting 90 at 12.7 seconds
         // shows 78.
@@ -49,7 +49,7 @@ public class Timer : MonoBehaviour {
         }
 
         if(Input.GetKeyDown(KeyCode.Escape))
-            if(GameObject.Find("Confm_exit") == null)
+            if(GameObject.Find("Confm_exit(Clone)") == null)
             {
                 Instantiate(cnfm_exit);
                 // Time scale 0 halts timeSinceLevelLoad, so the countdown also waits while the

@@ -146,9 +146,6 @@ public class heromove : MonoBehaviour {
 
 				Instantiate(bomb,this.transform.position,Quaternion.identity);
 				bomb_count--;
-				// Placing a bomb retags the hero, so anything looking up the hero by its old tag
-				// stops finding it after the first bomb.
-				tag="Cheat";
 				if(bomb_count==0)bomb_btns[0].sprite = fade_Bomb[1];
 			} else {
 				if (bomb_count == 0) {

@@ -172,13 +172,13 @@ public class GameTests : System.IDisposable {
 		power.transform.position = hero.transform.position + new Vector3 (0.6f, 0, 0);
 		Engine.Run (6.3f);
 		Assert.False (hero);
-		Assert.NotNull (GameObject.Find ("Un_succes_Canvas(Clone)"));
-		Assert.Contains (Places ("villan_1(Clone)"), e => Near (e, power.transform.position));
-		Assert.Equal (0, move.bomb_count);
+		Assert.Equal (new[] { "Blade" }, new[] { "V1", "V2", "V3", "V4", "Blade" }.Where (v => GameObject.Find ("Panel/" + v) != null));
+		Assert.Contains (Places ("v4_1(Clone)"), e => Near (e, power.transform.position));
+		Assert.Equal (1, move.bomb_count);
 		hero = Play (1);
 		move = hero.GetComponent<heromove> ();
 		Tap ("Hero", "BombButton", 1);
-		hero.transform.position = new Vector3 (5, 0, 0);
+		hero.transform.position = new Vector3 (20, 20, 0);
 		Engine.Run (6);
 		Tap ("Hero", "BombButton", 1);
 		Assert.Single (GameObject.FindGameObjectsWithTag ("bomb"));
@@ -282,6 +282,9 @@ public class GameTests : System.IDisposable {
 		enemies [1].transform.position = enemies [0].transform.position;
 		Engine.Step ();
 		Assert.All (enemies.Take (2), e => Assert.Equal (RigidbodyConstraints.FreezePosition | RigidbodyConstraints.FreezeRotation, e.GetComponent<Rigidbody> ().constraints));
+		// Meeting turns the enemy in place of its pending chain, not beside it.
+		Assert.All (enemies.Take (2), e => Assert.False (e.GetComponent<Enemy_move> ().IsInvoking ("Reset_force")));
+		Assert.All (enemies.Take (2), e => Assert.True (e.GetComponent<Enemy_move> ().IsInvoking ("Change_direction")));
 		Object.Destroy (enemies [0]);
 		Engine.Step ();
 		Assert.DoesNotContain ("sound: Main Camera", output.ToString ());
@@ -301,6 +304,9 @@ public class GameTests : System.IDisposable {
 		v4.transform.position = new Vector3 (20, 20, 0);
 		Engine.Step ();
 		Assert.False (obstacle.isTrigger);
+		// The push through lasts its full second; the reset due from the earlier push is gone.
+		Engine.Run (0.5f);
+		Assert.NotEqual (Vector3.zero, v4.GetComponent<ConstantForce> ().force);
 		var chained = GameObject.Find ("villan_2(Clone)");
 		Object.Destroy (chained);
 		Engine.Step ();
@@ -314,9 +320,10 @@ public class GameTests : System.IDisposable {
 	public void Hero_walks_into_a_bomb_power_and_gains_a_bomb_with_its_effect () {
 		var hero = Play (1);
 		var move = hero.GetComponent<heromove> ();
+		Tap ("Hero", "BombButton", 1);
 		Tap ("Hero", "ArrowClick", 3);
 		Engine.Run (1);
-		Assert.Equal (2, move.bomb_count);
+		Assert.Equal (1, move.bomb_count);
 		Assert.Equal (2, move.bomb_count_bak);
 		Assert.Equal (1, Count ("Power_particles(Clone)"));
 		Assert.Contains ("B_Power(Clone) [power] (-2.00, 3.40) hidden", Engine.Screen ());
