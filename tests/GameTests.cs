@@ -163,6 +163,8 @@ public class GameTests : System.IDisposable {
 		var move = hero.GetComponent<heromove> ();
 		// An open stretch of road, where a blade flies its full length.
 		hero.transform.position = new Vector3 (3.5f, -0.9f, 0);
+		// No enemy left to reach the hero first: the blade is what kills it.
+		Clear ("enemy");
 		Tap ("Hero", "BombButton", 1);
 		output.GetStringBuilder ().Clear ();
 		Tap ("Hero", "BombButton", 1);
@@ -297,7 +299,7 @@ public class GameTests : System.IDisposable {
 		Play (1, level: 5);
 		Engine.Run (0.7f);
 		var v4 = GameObject.Find ("v4_1(Clone)");
-		var obstacle = GameObject.FindWithTag ("obstacle").GetComponent<Collider> ();
+		var obstacle = GameObject.FindGameObjectsWithTag ("obstacle").Select (o => o.GetComponent<Collider> ()).First (c => !c.isTrigger);
 		v4.transform.position = obstacle.transform.position;
 		Engine.Step ();
 		Assert.True (obstacle.isTrigger);
