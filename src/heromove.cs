@@ -81,12 +81,12 @@ public class heromove : MonoBehaviour {
 		if (!bonus_round) {
 			level_enemy = 1;
 			//get contorl varibales
-			int var = PlayerPrefs.GetInt ("value", 10101);
+			int store_value = PlayerPrefs.GetInt ("value", 10101);
 			// The save packs three two-digit counts into one int: 10101 gives one bomb, one bullet
 			// and one landmine; each count must stay below 100 or it spills into the next.
-			landmine_count = var % 100;
-			bullet_count = (var / 100) % 100;
-			bomb_count = (var / 10000);
+			landmine_count = store_value % 100;
+			bullet_count = (store_value / 100) % 100;
+			bomb_count = (store_value / 10000);
 			level = PlayerPrefs.GetInt ("level");
 
 			//set backup count
@@ -268,7 +268,7 @@ public class heromove : MonoBehaviour {
 			if (!bonus_round) {
 				
 				if (GameObject.Find ("Main Camera") != null) {
-					((CameraFollow)GameObject.Find ("Main Camera").GetComponent<CameraFollow> ()).enabled = false;
+					GameObject.Find ("Main Camera").GetComponent<CameraFollow> ().enabled = false;
 				}
 				//stop camera follow effect
 				if (!bonus_round) {
