@@ -17,7 +17,7 @@ public class Enemy_move : MonoBehaviour
 	//green_obstacle
 	private bool green_obs;
 	//either one among 4 directions (random)
-	private int ad;
+	private int direction;
 	void Start ()
 	{
 		//random direction
@@ -58,7 +58,7 @@ public class Enemy_move : MonoBehaviour
 		//fix of tag
 		gameObject.tag = "enemy";
 	}
-	void LaunchProjectile() 
+	void Stuck_check() 
 	{
 		//comparing the position of enemy with current position
 		if (Mathf.Abs (pos.x - transform.position.x) <= 0.08f) {
@@ -74,7 +74,7 @@ public class Enemy_move : MonoBehaviour
 		prev_dir = false;
 		pos = transform.position;
 		//calling again 
-		Invoke ("LaunchProjectile", 1.4f);
+		Invoke ("Stuck_check", 1.4f);
 	}
 	
 	void OnCollisionEnter (Collision coll)
@@ -83,9 +83,9 @@ public class Enemy_move : MonoBehaviour
 		if (coll.gameObject.tag == "enemy" || coll.gameObject.tag == "Cheat") {
 			//fixing constraints
 			rigidbody.constraints = RigidbodyConstraints.FreezePosition | RigidbodyConstraints.FreezeRotation;
-			//if is invoking Launch projectile then cancel invoking
-			if (IsInvoking ("LaunchProjectile")) {
-				CancelInvoke ("LaunchProjectile");
+			//if is invoking the stuck check then cancel invoking
+			if (IsInvoking ("Stuck_check")) {
+				CancelInvoke ("Stuck_check");
 			}
 			//cancel the pending direction chain so that only one runs
 			CancelInvoke ("Change_direction");
@@ -112,13 +112,13 @@ public class Enemy_move : MonoBehaviour
 				//fixing contraints
 				rigidbody.constraints = RigidbodyConstraints.FreezePosition | RigidbodyConstraints.FreezeRotation;
 				//forcong the enemey in his previous direction
-				if (ad == 1) {
+				if (direction == 1) {
 					rigidbody.constraints = RigidbodyConstraints.FreezePositionY | RigidbodyConstraints.FreezePositionZ | RigidbodyConstraints.FreezeRotation;
 					constantForce.force = Vector3.right * 0.6f;
-				} else if (ad == 2) {
+				} else if (direction == 2) {
 					rigidbody.constraints = RigidbodyConstraints.FreezePositionX | RigidbodyConstraints.FreezePositionZ | RigidbodyConstraints.FreezeRotation;
 					constantForce.force = Vector3.up * 0.6f;
-				} else if (ad == 3) {
+				} else if (direction == 3) {
 					rigidbody.constraints = RigidbodyConstraints.FreezePositionX | RigidbodyConstraints.FreezePositionZ | RigidbodyConstraints.FreezeRotation;
 					constantForce.force = Vector3.down * 0.6f;
 				} else {
@@ -126,7 +126,7 @@ public class Enemy_move : MonoBehaviour
 					constantForce.force = Vector3.left * 0.6f;
 				}
 				//forcing time upto 1 second then invoking force reset method, in place of any pending chain
-				CancelInvoke ("LaunchProjectile");
+				CancelInvoke ("Stuck_check");
 				CancelInvoke ("Change_direction");
 				CancelInvoke ("Reset_force");
 				CancelInvoke ("Call_again");
@@ -166,18 +166,18 @@ public class Enemy_move : MonoBehaviour
 		rigidbody.constraints = RigidbodyConstraints.FreezePosition | RigidbodyConstraints.FreezeRotation;
 		if (!prev_dir) {
 			//random direction
-			ad = Random.Range (1, 5);
+			direction = Random.Range (1, 5);
 		} else {
 			//confirm after trying again
-			int before = ad;
-			// ad is already 1 to 4 here, so each retry ends with a 3 in 4 chance of a new
+			int before = direction;
+			// direction is already 1 to 4 here, so each retry ends with a 3 in 4 chance of a new
 			// direction.
-			while (before == ad) {
-				ad = Random.Range (1, 5);
+			while (before == direction) {
+				direction = Random.Range (1, 5);
 			}
 		}
 		//according to the result, the enebal force in the corresponding direction
-		switch (ad) {
+		switch (direction) {
 		case 1:
 			//right
 			rigidbody.constraints = RigidbodyConstraints.FreezePositionY | RigidbodyConstraints.FreezePositionZ | RigidbodyConstraints.FreezeRotation;
@@ -226,7 +226,7 @@ public class Enemy_move : MonoBehaviour
 		if (situation > 80)
 			Change_direction ();
 		else
-			LaunchProjectile ();
+			Stuck_check ();
 	}
 	
 	void OnDestroy ()
