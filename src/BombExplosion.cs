@@ -33,13 +33,13 @@ public class BombExplosion : MonoBehaviour {
 			// exists.
 			GameObject go = Instantiate (bom_effect, transform.position, Quaternion.identity)as GameObject;
 			//bomb blast function call
-			go.SendMessage ("MyMethod", 1);
+			go.SendMessage ("Throw_blades", 1);
 		} else if (GameObject.Find ("Un_succes_Canvas(Clone)") != null || GameObject.Find ("Success_canvas(Clone)") != null || GameObject.FindWithTag ("Cheat")) {
 			//if game is won or lost and the cheatcode button is clicked
 			//then create the bomb explosion
 			GameObject go = Instantiate (bom_effect, transform.position, Quaternion.identity)as GameObject;
 			//bomb blast function call
-			go.SendMessage ("MyMethod", 1);
+			go.SendMessage ("Throw_blades", 1);
 		}
 	}
 	void OnApplicationQuit(){

@@ -9,7 +9,7 @@ public class PostBomb_Effect : MonoBehaviour {
 	public GameObject ninja_blade;
 
 	/// <summary>
-	/// Starts at 1 and is never reset, so one MyMethod call hands the four blades options 1 to 4.
+	/// Starts at 1 and is never reset, so one Throw_blades call hands the four blades options 1 to 4.
 	/// </summary>
 	int bomb_option = 1;
 
@@ -19,7 +19,7 @@ public class PostBomb_Effect : MonoBehaviour {
         Destroy(gameObject, heromove.bomb_length); 
 	}
 
-    void MyMethod(int num)
+    void Throw_blades(int num)
 	{
 
 		// These 4 blades are displaced by position and spread...
