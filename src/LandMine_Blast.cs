@@ -35,9 +35,9 @@ public class LandMine_Blast : MonoBehaviour
 		/// Each destroyed mine returns one to the player's count.
 		/// </summary>
 		void OnDestroy(){
-			GameObject temp=GameObject.FindWithTag("Player");
-			if(temp!=null)
-				temp.GetComponent<heromove>().landmine_count++;
+			GameObject player=GameObject.FindWithTag("Player");
+			if(player!=null)
+				player.GetComponent<heromove>().landmine_count++;
 		}
 
 }
