@@ -14,46 +14,46 @@ public class HousesRandom : MonoBehaviour
 		Destroy (this, 4);
 		int ind = 0;
 		GameObject[] path = GameObject.FindGameObjectsWithTag ("road");
-		List<Vector3> temp = new List<Vector3> ();
-		temp.Add (new Vector3 (-3.41f, -1.58f, 0));
-		temp.Add (new Vector3 (-0.815f, -2.5f, 0));
-		temp.Add (new Vector3 (1.815f, -1.58f, 0));
-		temp.Add (new Vector3 (4.43f, -1.58f, 0));
-		temp.Add (new Vector3 (7.01f, -1.58f, 0));
-		temp.Add (new Vector3 (9.58f, -1.58f, 0));
-		temp.Add (new Vector3 (1.8f, -0.308f, 0));
-		temp.Add (new Vector3 (1.78f, -2.936f, 0));
-		temp.Add (new Vector3 (7, 3.56f, 0));
+		List<Vector3> positions = new List<Vector3> ();
+		positions.Add (new Vector3 (-3.41f, -1.58f, 0));
+		positions.Add (new Vector3 (-0.815f, -2.5f, 0));
+		positions.Add (new Vector3 (1.815f, -1.58f, 0));
+		positions.Add (new Vector3 (4.43f, -1.58f, 0));
+		positions.Add (new Vector3 (7.01f, -1.58f, 0));
+		positions.Add (new Vector3 (9.58f, -1.58f, 0));
+		positions.Add (new Vector3 (1.8f, -0.308f, 0));
+		positions.Add (new Vector3 (1.78f, -2.936f, 0));
+		positions.Add (new Vector3 (7, 3.56f, 0));
 
 		foreach (GameObject p in path) {
-			temp.Add (p.transform.position);			
+			positions.Add (p.transform.position);			
 		}
-		// Rotates the first 23 positions from a random start, e.g. start 20 gives temp[20..22]
-		// then temp[0..19]; needs at least 14 road objects.
-		List<Vector3> temp1 = new List<Vector3> (23);
+		// Rotates the first 23 positions from a random start, e.g. start 20 gives
+		// positions[20..22] then positions[0..19]; needs at least 14 road objects.
+		List<Vector3> slots = new List<Vector3> (23);
 		ind = Random.Range (0, 23);
 		int r2 = ind;
 		while (ind < 23) {			
-			temp1.Add (temp [ind++]);
+			slots.Add (positions [ind++]);
 		}
-		if (temp1.Count < 23) {
+		if (slots.Count < 23) {
 			ind = 0;
 			while (ind < r2) {
-				temp1.Add (temp [ind++]);
+				slots.Add (positions [ind++]);
 			}
 		}
-		temp.Clear ();
+		positions.Clear ();
 	
 		// Obstacle types 0..7 cycle from a random start over slots 0..15; slot 16 stays empty.
 		ind = Random.Range (0, 8);
 		for (int i = 0; i < 16; i++) {
-			Instantiate (obstacles [ind], temp1 [i], Quaternion.identity);
+			Instantiate (obstacles [ind], slots [i], Quaternion.identity);
 			ind++;
 			if (ind > 7)
 				ind = 0;
 		}
-		Instantiate (obstacles [7], temp1 [17], Quaternion.identity);
-		Instantiate (obstacles [7], temp1 [18], Quaternion.identity);
+		Instantiate (obstacles [7], slots [17], Quaternion.identity);
+		Instantiate (obstacles [7], slots [18], Quaternion.identity);
 		RandomizeHouses ("house", 0, 5);
 		RandomizeHouses ("entertain", 5, 10);
 		powerups_creation ();
@@ -100,11 +100,9 @@ public class HousesRandom : MonoBehaviour
 void enemy_creation(){
 	GameObject[] child=GameObject.FindGameObjectsWithTag("empty");
 		List<Vector3> empty=new List<Vector3>(24);
-		int en=0;
 		foreach(GameObject x in child){
 			empty.Add(x.transform.position);
 			Destroy(x);
-			en++;
 		}
 		int p=0;
 		int i;
