@@ -88,9 +88,7 @@ public class Enemy_move : MonoBehaviour
 				CancelInvoke ("Stuck_check");
 			}
 			//cancel the pending direction chain so that only one runs
-			CancelInvoke ("Change_direction");
-			CancelInvoke ("Reset_force");
-			CancelInvoke ("Call_again");
+			Cancel_chain ();
 			//invoke the change direction method after some random time
 			Invoke ("Change_direction", Random.Range (0.4f, 2.0f));
 		}
@@ -127,9 +125,7 @@ public class Enemy_move : MonoBehaviour
 				}
 				//forcing time upto 1 second then invoking force reset method, in place of any pending chain
 				CancelInvoke ("Stuck_check");
-				CancelInvoke ("Change_direction");
-				CancelInvoke ("Reset_force");
-				CancelInvoke ("Call_again");
+				Cancel_chain ();
 				Invoke ("Reset_force", 1f);
 			}
 		}
@@ -206,6 +202,14 @@ public class Enemy_move : MonoBehaviour
 			break;
 		}
 		Invoke ("Reset_force", 1f);
+	}
+	
+	void Cancel_chain ()
+	{
+		//the pending steps of the direction chain: turn, stop, then turn or check again
+		CancelInvoke ("Change_direction");
+		CancelInvoke ("Reset_force");
+		CancelInvoke ("Call_again");
 	}
 	
 	void Reset_force ()
